@@ -7,6 +7,7 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Engine.builders[0] = Menu;
+		RegisterLevels();
 	}
 
 	static AudioClip Clip(string name)

@@ -37,6 +37,12 @@ public class MenuTests
 		Engine.Run(1);
 		Assert.NotNull(Play.Shown("button", "Play"));
 		Assert.NotNull(Play.Shown("button", "Achievements"));
+		Engine.Run(1);
+		Play.Click("Play");
+		Engine.Run(1.5f);
+		Play.Click("Level1");
+		Assert.Equal("Loading...", Play.Shown("label", "label").text);
+		Assert.Equal(1, Application.loadedLevel);
 	}
 
 	[Fact]

@@ -44,6 +44,56 @@ static class Play
 		return taken;
 	}
 
+	// From the main menu to the level's briefing, with every level unlocked.
+	public static void StartLevel(int level, bool freshPrefs = true)
+	{
+		Boot(freshPrefs);
+		PlayerPrefs.SetInt("UnlockedLevel", 3);
+		Engine.Run(1);
+		Click("Play");
+		Engine.Run(1.5f);
+		Click("Level" + level);
+		Engine.Run(1);
+		Events();
+	}
+
+	public static GameObject Player { get { return GameObject.Find("Player"); } }
+
+	public static int Ammo { get { return int.Parse(Engine.Screen.Find(d => d.kind == "label" && d.name == "label").text); } }
+
+	// Aims the view at a collider by the angles the screen prints for it, holding steady aim.
+	public static bool Aim(string collider)
+	{
+		Engine.Hold(KeyCode.LeftShift, true);
+		Engine.Frame();
+		string line = Engine.View().Find(l => l.StartsWith("  " + collider + " ["));
+		if (line == null)
+			return false;
+		string[] w = line.Split(' ');
+		int at = System.Array.IndexOf(w, "right");
+		Engine.Look(float.Parse(w[at + 1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(w[at + 3], System.Globalization.CultureInfo.InvariantCulture));
+		return true;
+	}
+
+	public static void Shoot(string collider)
+	{
+		Assert.True(Aim(collider), collider + " is not in view");
+		Engine.Key(KeyCode.Space);
+		Engine.Hold(KeyCode.LeftShift, false);
+	}
+
+	// Kills every enemy with a head shot of the semi-automatic, then waits for them to go.
+	public static void ClearLevel()
+	{
+		Engine.Key(KeyCode.Q);
+		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
+		{
+			Shoot(enemy.name + "/Head");
+			Engine.Run(0.3f);
+		}
+		Engine.Run(6);
+	}
+
 	public static int Count(List<string> events, string line)
 	{
 		return events.FindAll(e => e == line).Count;

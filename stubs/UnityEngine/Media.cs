@@ -33,7 +33,7 @@ namespace UnityEngine
 		{
 			if (!sound || !enabled || destroyed || !Engine.Live().Exists(g => g.GetComponent<AudioListener>() is AudioListener l && l.enabled))
 				return false;
-			Engine.Report("sound: " + sound.name + " on " + name);
+			Engine.Report("sound: " + sound.name + " on " + Engine.Path(gameObject));
 			return true;
 		}
 
@@ -114,7 +114,7 @@ namespace UnityEngine
 				if (other != state)
 					other.enabled = false;
 			if (!state.enabled)
-				Engine.Report("animation: " + animation + " on " + name);
+				Engine.Report("animation: " + animation + " on " + Engine.Path(gameObject));
 			state.enabled = true;
 		}
 

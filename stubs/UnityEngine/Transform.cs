@@ -8,7 +8,7 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		Quaternion local = Quaternion.identity;
 		Transform parentTransform;
-		internal readonly List<Transform> children = new List<Transform>();
+		internal List<Transform> children = new List<Transform>();
 
 		public Quaternion localRotation { get { return local; } set { local = value.Normalized(); } }
 
