@@ -260,7 +260,7 @@ public static partial class Scenes
 		fire.playerDamage = 5;
 		Box(Child(t.transform, "Head", new Vector3(0, 1.7f, 0)), new Vector3(0.3f, 0.3f, 0.3f), false).tag = "Head";
 		Box(Child(t.transform, "Body", new Vector3(0, 1.1f, 0)), new Vector3(0.6f, 0.8f, 0.4f), false).tag = "Body";
-		Box(Child(t.transform, "Arm", new Vector3(0.45f, 1.1f, 0)), new Vector3(0.2f, 0.7f, 0.2f), false).tag = "Arm";
+		Box(Child(t.transform, "Arm", new Vector3(0.45f, 1.35f, 0)), new Vector3(0.2f, 0.3f, 0.2f), false).tag = "Arm";
 		Box(Child(t.transform, "Leg", new Vector3(0, 0.4f, 0)), new Vector3(0.5f, 0.8f, 0.3f), false).tag = "Leg";
 		return manager;
 	}

@@ -155,10 +155,13 @@ namespace UnityEngine
 					if (o.attachedRigidbody == body)
 						continue;
 					float t = Sweep(c.Center, c.Half, delta, o);
-					if (t < 0 || touching.Contains((c, o)))
+					if (t < 0)
 						continue;
 					if (c.isTrigger || o.isTrigger)
-						crossed.Add((t, c, o));
+					{
+						if (!touching.Contains((c, o)))
+							crossed.Add((t, c, o));
+					}
 					else if (t < part)
 					{
 						part = t;
@@ -170,13 +173,16 @@ namespace UnityEngine
 			if (blocker != null)
 			{
 				body.velocity = Vector3.zero;
-				Touch(blockedBy, blocker);
-				Engine.SendAll(blockedBy.gameObject, "OnCollisionEnter", new Collision { collider = blocker });
-				Engine.SendAll(blocker.gameObject, "OnCollisionEnter", new Collision { collider = blockedBy });
+				if (!touching.Contains((blockedBy, blocker)))
+				{
+					Touch(blockedBy, blocker);
+					Engine.SendAll(blockedBy.gameObject, "OnCollisionEnter", new Collision { collider = blocker });
+					Engine.SendAll(blocker.gameObject, "OnCollisionEnter", new Collision { collider = blockedBy });
+				}
 			}
 			crossed.Sort((a, b) => a.Item1.CompareTo(b.Item1));
 			foreach ((float t, Collider c, Collider o) in crossed)
-				if (t <= part && !touching.Contains((c, o)))
+				if (t <= part)
 				{
 					Touch(c, o);
 					Engine.SendAll(c.gameObject, "OnTriggerEnter", o);
