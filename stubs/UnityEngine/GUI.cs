@@ -89,8 +89,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Space, Tab, Escape, LeftShift, Mouse0,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+		Space, Escape, LeftShift, B, I, M, N, P, Q, U, Y
 	}
 
 	public static class Input

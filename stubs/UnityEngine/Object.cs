@@ -25,8 +25,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			GameObject copy = Engine.Copy(source);
+			GameObject copy = Engine.Copy((GameObject)original);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			Engine.Wake(copy);

@@ -1,6 +1,7 @@
 // Stand-in for the engine's physics: axis-aligned box colliders (trigger or solid), rigidbodies
 // with force, velocity and gravity, swept so that a fast body does not pass through a collider,
-// trigger and collision messages, and ray casts.
+// trigger and collision messages, and ray casts (which pass through triggers and through a
+// collider they start in). A unit mass for every body.
 using System;
 using System.Collections.Generic;
 
@@ -35,7 +36,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public struct RaycastHit
@@ -61,7 +61,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public RigidbodyConstraints constraints;
 		public bool useGravity = true;
-		public float mass = 1f;
 		Vector3 force;
 
 		public void AddForce(Vector3 force)
@@ -136,7 +135,7 @@ namespace UnityEngine
 					body.velocity = Vector3.zero;
 					continue;
 				}
-				body.velocity = body.velocity + force * (dt / body.mass) + (body.useGravity ? gravity * dt : Vector3.zero);
+				body.velocity = body.velocity + force * dt + (body.useGravity ? gravity * dt : Vector3.zero);
 				Move(body, body.velocity * dt, colliders);
 			}
 		}
