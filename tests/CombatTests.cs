@@ -28,8 +28,10 @@ public class CombatTests
 		Play.Shoot("Enemy 2/Body");
 		Assert.Equal(70, Enemy("Enemy 2").health);
 		Engine.Run(0.3f);
+		Assert.Equal(0, PlayerPrefs.GetInt("HeadShots"));
 		Play.Shoot("Enemy 2/Head");
 		Assert.True(Enemy("Enemy 2").dead);
+		Assert.Equal(1, PlayerPrefs.GetInt("HeadShots"));
 		Assert.Equal(1, PlayerPrefs.GetInt("TotalKills"));
 		Assert.True(GameObject.Find("Enemy 2").GetComponentInChildren<Animation>()["Death"].enabled);
 		Engine.Run(4.8f);

@@ -102,6 +102,7 @@ public class LevelTests
 		Engine.Run(1);
 		Assert.Equal(before, view.rotation);
 		Assert.InRange(input.steadyAimTime, 58.9f, 59.1f);
+		Assert.InRange(Play.Shown("texture", "SteadyAim").rect.width, 198f, 200f);
 		Engine.Hold(KeyCode.LeftShift, false);
 
 		Assert.Equal(8, Play.Ammo);
