@@ -8,7 +8,6 @@ public class GunHanddle : MonoBehaviour {
 
 	[HideInInspector]
 	public Gun CurrentGun;
-	public AudioClip switchFX;
 	Gun m24_Gun, m24_Semi;
 
 	void Awake () {
@@ -24,7 +23,6 @@ public class GunHanddle : MonoBehaviour {
 				CurrentGun = m24_Semi;
 			else
 				CurrentGun = m24_Gun;
-			audio.PlayOneShot(switchFX);
 		}
 	}
 }

@@ -155,7 +155,7 @@ public static partial class Scenes
 		manager.bulletHitFX = Clip("PlayerHit");
 		manager.lowHealthFX = new AudioClip("LowHealth", 2f);
 		player.AddComponent<FPSInputController>().steadyAimTex = Tex("SteadyAim");
-		player.AddComponent<GunHanddle>().switchFX = Clip("GunSwitch");
+		player.AddComponent<GunHanddle>();
 		GameObject view = Child(player.transform, "FPSCamera", Vector3.zero);
 		view.AddComponent<Camera>();
 		view.AddComponent<AudioListener>();

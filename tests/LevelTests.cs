@@ -139,9 +139,10 @@ public class LevelTests
 		Engine.Key(KeyCode.Space);
 		Engine.Look(20, 20);
 		Engine.Key(KeyCode.Q);
+		Engine.Frame();
 		Assert.Equal(before, view.rotation);
 		Assert.Equal(8, Play.Ammo);
-		Assert.DoesNotContain(Play.Events(), e => e.Contains("Fire") || e.Contains("GunSwitch"));
+		Assert.DoesNotContain(Play.Events(), e => e.Contains("Fire"));
 	}
 
 	[Fact]
