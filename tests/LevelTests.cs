@@ -115,11 +115,7 @@ public class LevelTests
 		Assert.Equal(20, Play.Ammo);
 		Engine.Key(KeyCode.Q);
 		Engine.Run(1.2f);
-		for (int shot = 0; shot < 7; shot++)
-		{
-			Engine.Key(KeyCode.Space);
-			Engine.Run(1.2f);
-		}
+		Play.Fire(7);
 		Gun bolt = GameObject.FindGameObjectWithTag("M24_Gun").GetComponent<Gun>();
 		Assert.Equal(0, bolt.ammo);
 		Assert.True(bolt.empty);
@@ -230,11 +226,7 @@ public class LevelTests
 		Engine.Look(0, 60);
 		foreach (int rounds in new[] { 8, 20 })
 		{
-			for (int shot = 0; shot < rounds; shot++)
-			{
-				Engine.Key(KeyCode.Space);
-				Engine.Run(1.2f);
-			}
+			Play.Fire(rounds);
 			Engine.Key(KeyCode.Q);
 		}
 		Engine.Run(12);

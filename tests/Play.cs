@@ -82,6 +82,16 @@ static class Play
 		Engine.Hold(KeyCode.LeftShift, false);
 	}
 
+	// Fires the current gun this many times, each after the longest pause between shots.
+	public static void Fire(int rounds)
+	{
+		for (int shot = 0; shot < rounds; shot++)
+		{
+			Engine.Key(KeyCode.Space);
+			Engine.Run(1.2f);
+		}
+	}
+
 	// Kills every enemy with a head shot of the semi-automatic, then waits for them to go.
 	public static void ClearLevel()
 	{

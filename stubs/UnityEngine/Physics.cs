@@ -86,7 +86,7 @@ namespace UnityEngine
 			touching.Clear();
 		}
 
-		static List<Collider> Colliders()
+		internal static List<Collider> Colliders()
 		{
 			List<Collider> all = new List<Collider>();
 			foreach (GameObject g in Engine.Live())
