@@ -34,8 +34,11 @@ public class Gun : MonoBehaviour {
 		RaycastHit hit;
 		bool rayCast = Physics.Raycast(view.position, view.forward, out hit);
 		EnemyManager enemy = rayCast ? hit.transform.root.GetComponent<EnemyManager>() : null;
+		// An enemy with no health left (fallen, or frozen for the slow-motion bullet) counts no more hits.
+		if(enemy && enemy.health <= 0)
+			enemy = null;
 		// A bolt-gun head shot on a live enemy is finished by the slow-motion bullet.
-		bool actionCam = enemy && !enemy.dead && hit.collider.tag == "Head" && tag == "M24_Gun";
+		bool actionCam = enemy && hit.collider.tag == "Head" && tag == "M24_Gun";
 		GameObject shot = Instantiate(actionCam ? actionCamBullet : bullet, view.position, view.rotation) as GameObject;
 		shot.rigidbody.velocity = view.forward * bulletSpeed;
 		if(!actionCam)

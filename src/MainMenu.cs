@@ -74,6 +74,7 @@ public class MainMenu : MonoBehaviour {
 		}
 		else {
 			sound = false;	
+			audio.enabled = false;
 		}
 		if (PlayerPrefs.GetString("Music") != "OFF") {
 			music = true;

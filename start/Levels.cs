@@ -41,7 +41,8 @@ public static partial class Scenes
 		GameObject effect = new GameObject(name);
 		if (sound)
 			effect.AddComponent<AudioSource>();
-		return Engine.Prefab(effect);
+		// A small trigger box, so that the view lists the effect; rays pass through triggers.
+		return Engine.Prefab(Box(effect, new Vector3(0.2f, 0.2f, 0.2f), true));
 	}
 
 	static void RegisterLevels()
@@ -131,7 +132,7 @@ public static partial class Scenes
 			rules.sparkPoints = new[] { Child(null, "Spark Point 1", new Vector3(-6, 0, 20)).transform, Child(null, "Spark Point 2", new Vector3(6, 0, 20)).transform };
 			rules.fireworkPoints = new[] { Child(null, "Firework Point 1", new Vector3(-10, 10, 50)).transform, Child(null, "Firework Point 2", new Vector3(10, 10, 50)).transform };
 
-			GameObject figure = Child(null, "Wanderer", new Vector3(20, 0, 60));
+			GameObject figure = Box(Child(null, "Wanderer", new Vector3(20, 0, 60)), new Vector3(0.5f, 1.8f, 0.5f), true);
 			figure.AddComponent<Animation>().AddClip(Anim("Run"), "Run");
 			figure.AddComponent<Enemy>().Myself = figure.transform;
 			GameObject ragdoll = Child(null, "Ragdoll", new Vector3(-15, 3, 50));

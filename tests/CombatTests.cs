@@ -34,7 +34,12 @@ public class CombatTests
 		Assert.Equal(1, PlayerPrefs.GetInt("HeadShots"));
 		Assert.Equal(1, PlayerPrefs.GetInt("TotalKills"));
 		Assert.True(GameObject.Find("Enemy 2").GetComponentInChildren<Animation>()["Death"].enabled);
-		Engine.Run(4.8f);
+		// A fallen enemy counts no more hits.
+		Engine.Run(0.3f);
+		Play.Shoot("Enemy 2/Head");
+		Assert.Equal(1, PlayerPrefs.GetInt("HeadShots"));
+		Assert.Equal(1, PlayerPrefs.GetInt("TotalKills"));
+		Engine.Run(4.4f);
 		Assert.NotNull(GameObject.Find("Enemy 2"));
 		Engine.Run(0.3f);
 		Assert.Null(GameObject.Find("Enemy 2"));
@@ -69,6 +74,9 @@ public class CombatTests
 		Assert.Equal(0, enemy.health);
 		Assert.False(enemy.dead);
 		Assert.Equal(0f, animation["Walk"].speed);
+		// A semi head hit on the frozen enemy counts nothing; the slow-motion bullet makes the one kill.
+		Engine.Key(KeyCode.Q);
+		Engine.Key(KeyCode.Space);
 		Camera view = GameObject.Find("FPSCamera").camera;
 		bool slowed = false, bulletCam = false, styleCam = false, shook = false;
 		Vector3 stylePosition = Vector3.zero;
@@ -87,6 +95,7 @@ public class CombatTests
 		}
 		Assert.True(slowed && bulletCam && styleCam && shook);
 		Assert.True(enemy.dead);
+		Assert.Equal(1, PlayerPrefs.GetInt("TotalKills"));
 		List<string> events = Play.Events();
 		Assert.Contains("sound: BulletImpact on ActionCam Bullet(Clone)/Player Bullet M24 Gun", events);
 		Assert.Contains("animation: Death on Enemy 1/Terrorist", events);
@@ -104,7 +113,7 @@ public class CombatTests
 		Play.Shoot("Enemy 1/Body");
 		Assert.Null(GameObject.Find("Body Hit(Clone)"));
 		Engine.Run(0.2f);
-		Assert.NotNull(GameObject.Find("Body Hit(Clone)"));
+		Assert.Contains(Engine.View(), l => l.StartsWith("  Body Hit(Clone) ["));
 		Assert.Null(GameObject.Find("Head Hit(Clone)"));
 		Play.Shoot("Enemy 2/Head");
 		Engine.Run(0.2f);
@@ -137,7 +146,13 @@ public class CombatTests
 		PlayerManager player = Play.Player.GetComponent<PlayerManager>();
 		Enemy("Enemy 1").ActivateAttack();
 		Enemy("Enemy 3").ActivateAttack();
-		Engine.Run(3);
+		bool flash = false;
+		for (int frame = 0; frame < 180; frame++)
+		{
+			Engine.Frame();
+			flash |= Engine.View().Exists(l => l.StartsWith("  Muzzle Flash(Clone) ["));
+		}
+		Assert.True(flash);
 		Vector3 mafia = Marine("Enemy 1").transform.position, terrorist = Marine("Enemy 3").transform.position;
 		List<string> events = Play.Events();
 		Assert.Contains("animation: Attack on Enemy 1/Terrorist", events);

@@ -71,18 +71,21 @@ public class MenuTests
 		Play.Click("SoundOff");
 		Assert.True(source.enabled);
 		Assert.Contains("sound: MenuMusic on MainMenu", Play.Events());
-		Play.Click("MusicOn");
+		Engine.Frame();
+		Play.Click("SoundOn");
 		Play.Click("Back");
 		Engine.Run(1);
 		Assert.NotNull(Play.Shown("button", "Play"));
 
+		// Saved Sound OFF: the menu plays nothing until sound is turned on, which brings the music back.
 		Play.Boot(freshPrefs: false);
 		Engine.Run(1);
-		Assert.DoesNotContain("sound: MenuMusic on MainMenu", Play.Events());
 		Play.Click("Settings");
 		Engine.Run(1);
-		Assert.NotNull(Play.Shown("button", "MusicOff"));
-		Assert.NotNull(Play.Shown("button", "SoundOn"));
+		Assert.DoesNotContain(Play.Events(), e => e.StartsWith("sound:"));
+		Assert.NotNull(Play.Shown("button", "MusicOn"));
+		Play.Click("SoundOff");
+		Assert.Contains("sound: MenuMusic on MainMenu", Play.Events());
 	}
 
 	[Fact]

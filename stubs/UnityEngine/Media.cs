@@ -31,7 +31,7 @@ namespace UnityEngine
 
 		bool Heard(AudioClip sound)
 		{
-			if (!sound || !enabled || destroyed || !Engine.Live().Exists(g => g.GetComponent<AudioListener>() is AudioListener l && l.enabled))
+			if (!sound || !enabled || destroyed || volume <= 0f || !Engine.Live().Exists(g => g.GetComponent<AudioListener>() is AudioListener l && l.enabled))
 				return false;
 			Engine.Report("sound: " + sound.name + " on " + Engine.Path(gameObject));
 			return true;
