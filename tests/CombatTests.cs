@@ -14,16 +14,10 @@ public class CombatTests
 		return GameObject.Find(name).GetComponentInChildren<MarineTroopHitDownToRun>();
 	}
 
-	static void Play1(int level)
-	{
-		Play.StartLevel(level);
-		Engine.Key(KeyCode.I);
-	}
-
 	[Fact]
 	public void HitsTakeHealthAndAKillPlaysDeathCountsAndRemovesTheEnemy()
 	{
-		Play1(1);
+		Play.OpenLevel(1);
 		Engine.Key(KeyCode.Q);
 		Play.Shoot("Enemy 2/Body");
 		Assert.Equal(70, Enemy("Enemy 2").health);
@@ -53,7 +47,7 @@ public class CombatTests
 	[InlineData("Head", "Player_Bullet_Semi", 0)]
 	public void DamageFollowsThePartAndTheBullet(string part, string bullet, int health)
 	{
-		Play1(1);
+		Play.OpenLevel(1);
 		Vector3 eye = Play.Player.transform.position;
 		GameObject target = GameObject.Find("Enemy 1").transform.FindChild("Terrorist").FindChild(part).gameObject;
 		RaycastHit hit;
@@ -67,7 +61,7 @@ public class CombatTests
 	[Fact]
 	public void BoltHeadShotFreezesTheEnemyAndTheSlowMotionBulletKillsIt()
 	{
-		Play1(1);
+		Play.OpenLevel(1);
 		Play.Shoot("Enemy 1/Head");
 		EnemyManager enemy = Enemy("Enemy 1");
 		Animation animation = enemy.GetComponentInChildren<Animation>();
@@ -108,7 +102,7 @@ public class CombatTests
 	[Fact]
 	public void BulletImpactAppearsWhenTheBulletHasFlownTheDistance()
 	{
-		Play1(1);
+		Play.OpenLevel(1);
 		Engine.Key(KeyCode.Q);
 		Play.Shoot("Enemy 1/Body");
 		Assert.Null(GameObject.Find("Body Hit(Clone)"));
@@ -123,7 +117,7 @@ public class CombatTests
 	[Fact]
 	public void AHitRousesTheEnemyToRunThenAttackAndItsListedEnemiesFollow()
 	{
-		Play1(1);
+		Play.OpenLevel(1);
 		Engine.Key(KeyCode.Q);
 		Play.Shoot("Enemy 1/Body");
 		Transform enemy = Marine("Enemy 1").transform;
@@ -142,7 +136,7 @@ public class CombatTests
 	[Fact]
 	public void AttackingEnemiesTurnToThePlayerAndShootByTheirType()
 	{
-		Play1(3);
+		Play.OpenLevel(3);
 		PlayerManager player = Play.Player.GetComponent<PlayerManager>();
 		Enemy("Enemy 1").ActivateAttack();
 		Enemy("Enemy 3").ActivateAttack();
@@ -170,7 +164,7 @@ public class CombatTests
 	[Fact]
 	public void AnAttackingAlarmEnemySoundsTheAlarmOnlyWhileAlive()
 	{
-		Play1(1);
+		Play.OpenLevel(1);
 		Engine.Key(KeyCode.Q);
 		Play.Shoot("Enemy 3/Head");
 		Engine.Run(10);
@@ -188,16 +182,11 @@ public class CombatTests
 	[Fact]
 	public void EmptyGunsWaitThenClearWhenEveryEnemyIsDead()
 	{
-		Play1(1);
+		Play.OpenLevel(1);
 		GameObject.FindGameObjectWithTag("M24_Gun").GetComponent<Gun>().ammo = 0;
 		GameObject.FindGameObjectWithTag("M24_Gun").GetComponent<Gun>().empty = true;
 		GameObject.FindGameObjectWithTag("M24_Semi").GetComponent<Gun>().ammo = 4;
-		Engine.Key(KeyCode.Q);
-		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
-		{
-			Play.Shoot(enemy.name + "/Head");
-			Engine.Run(0.3f);
-		}
+		Play.ShootEveryHead();
 		// The enemies are gone 5 s after the last shot, the level clears 6 s after it.
 		Engine.Run(5.2f);
 		Assert.Null(Play.Shown("texture", "LevelClearDialogue"));
@@ -208,7 +197,7 @@ public class CombatTests
 	[Fact]
 	public void HealthAtZeroShowsTheDeadOverlayAtHalfSpeedThenGameOver()
 	{
-		Play1(1);
+		Play.OpenLevel(1);
 		PlayerManager player = Play.Player.GetComponent<PlayerManager>();
 		player.playerHealth = 5;
 		while (player.playerHealth > 0)
@@ -226,7 +215,7 @@ public class CombatTests
 	[Fact]
 	public void OnLevel2TheFirstRousedEnemyWakesTheOthersOneByOne()
 	{
-		Play1(2);
+		Play.OpenLevel(2);
 		Engine.Key(KeyCode.Q);
 		Play.Shoot("Enemy 1/Body");
 		while (!Marine("Enemy 1").enabled)
@@ -245,7 +234,7 @@ public class CombatTests
 	[Fact]
 	public void Level3CountsDownToGameOver()
 	{
-		Play1(3);
+		Play.OpenLevel(3);
 		Engine.Run(10);
 		Assert.Equal("50", Play.Shown("label", "Countdown").text);
 		Engine.Run(50.1f);
@@ -255,7 +244,7 @@ public class CombatTests
 	[Fact]
 	public void Level3ClearBringsSparksFireworksAndTheWinSoundBeforeTheCountdownEnds()
 	{
-		Play1(3);
+		Play.OpenLevel(3);
 		Play.ClearLevel();
 		List<string> events = Play.Events();
 		Assert.Equal(2, Play.Count(events, "sound: Sparks on Winning Sparks(Clone)"));
@@ -269,7 +258,7 @@ public class CombatTests
 	[Fact]
 	public void PlacedFiguresWanderFallAndShellsSoundWhenTheyLand()
 	{
-		Play1(3);
+		Play.OpenLevel(3);
 		Transform wanderer = GameObject.Find("Wanderer").transform, torso = GameObject.Find("Ragdoll Torso").transform;
 		Vector3 start = wanderer.position;
 		float height = torso.position.y;

@@ -47,8 +47,7 @@ public class LevelTests
 	[Fact]
 	public void PauseFreezesPlayAndItsMenuReplaysGoesToTheMenuOrBacksOut()
 	{
-		Play.StartLevel(1);
-		Engine.Key(KeyCode.I);
+		Play.OpenLevel(1);
 		Engine.Run(1.5f);
 		Play.Events();
 		Engine.Key(KeyCode.P);
@@ -72,8 +71,7 @@ public class LevelTests
 		Assert.Equal(1, Play.Count(events, "ad: interstitial shown"));
 		Assert.Contains("scene: 0 loaded", events);
 
-		Play.StartLevel(2);
-		Engine.Key(KeyCode.I);
+		Play.OpenLevel(2);
 		Engine.Frame();
 		Play.Click("Pause");
 		Engine.Key(KeyCode.N);
@@ -127,8 +125,7 @@ public class LevelTests
 	[Fact]
 	public void NoShotOrTurnWhileInputIsBlocked()
 	{
-		Play.StartLevel(1);
-		Engine.Key(KeyCode.I);
+		Play.OpenLevel(1);
 		Engine.Key(KeyCode.P);
 		Transform view = GameObject.Find("FPSCamera").transform;
 		Quaternion before = view.rotation;
@@ -144,8 +141,7 @@ public class LevelTests
 	[Fact]
 	public void TerroristBulletTakesHealthAndTheHudShowsIt()
 	{
-		Play.StartLevel(1);
-		Engine.Key(KeyCode.I);
+		Play.OpenLevel(1);
 		PlayerManager player = Play.Player.GetComponent<PlayerManager>();
 		BulletFireScript gun = GameObject.Find("Enemy 1").GetComponentInChildren<BulletFireScript>();
 		while (player.playerHealth == 100)
@@ -195,8 +191,7 @@ public class LevelTests
 		Assert.Equal(500f, PlayerPrefs.GetFloat("Level3SteadyAimTime"));
 
 		// Past the 60 s target nothing is carried over, and nothing is taken off either.
-		Play.StartLevel(2);
-		Engine.Key(KeyCode.I);
+		Play.OpenLevel(2);
 		FPSInputController input = Play.Player.GetComponent<FPSInputController>();
 		input.steadyAimTime = 10f;
 		Engine.Run(65);
@@ -207,8 +202,7 @@ public class LevelTests
 	[Fact]
 	public void AfterTheLastLevelNextGoesToTheMenu()
 	{
-		Play.StartLevel(3);
-		Engine.Key(KeyCode.I);
+		Play.OpenLevel(3);
 		Play.ClearLevel();
 		Engine.Run(16);
 		Assert.Equal("CONGRATULATIONS", Play.Shown("label", "ResultTitle").text);
@@ -221,8 +215,7 @@ public class LevelTests
 	[Fact]
 	public void RunningOutOfAmmoEndsInTheGameOverScreen()
 	{
-		Play.StartLevel(2);
-		Engine.Key(KeyCode.I);
+		Play.OpenLevel(2);
 		Engine.Look(0, 60);
 		foreach (int rounds in new[] { 8, 20 })
 		{
@@ -239,8 +232,7 @@ public class LevelTests
 	[Fact]
 	public void EnemiesPatrolUntilRoused()
 	{
-		Play.StartLevel(1);
-		Engine.Key(KeyCode.I);
+		Play.OpenLevel(1);
 		Transform enemy = GameObject.Find("Enemy 1").GetComponentInChildren<PatrolBehavior>().transform;
 		Vector3 start = enemy.position;
 		Engine.Run(1);

@@ -57,6 +57,13 @@ static class Play
 		Events();
 	}
 
+	// Into the level's play: from the main menu, with the briefing closed.
+	public static void OpenLevel(int level)
+	{
+		StartLevel(level);
+		Engine.Key(KeyCode.I);
+	}
+
 	public static GameObject Player { get { return GameObject.Find("Player"); } }
 
 	public static int Ammo { get { return int.Parse(Engine.Screen.Find(d => d.kind == "label" && d.name == "label").text); } }
@@ -92,8 +99,8 @@ static class Play
 		}
 	}
 
-	// Kills every enemy with a head shot of the semi-automatic, then waits for them to go.
-	public static void ClearLevel()
+	// Kills every enemy with a head shot of the semi-automatic.
+	public static void ShootEveryHead()
 	{
 		Engine.Key(KeyCode.Q);
 		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
@@ -101,6 +108,12 @@ static class Play
 			Shoot(enemy.name + "/Head");
 			Engine.Run(0.3f);
 		}
+	}
+
+	// Kills every enemy, then waits for them to go.
+	public static void ClearLevel()
+	{
+		ShootEveryHead();
 		Engine.Run(6);
 	}
 
