@@ -81,6 +81,7 @@ public class ActionCamBullet : MonoBehaviour {
 			Time.timeScale *= 20.0f;
 			Time.fixedDeltaTime = 0.02f *Time.timeScale;
 			enableLerping = true;
+			lerpPrevPos = prevPos;
 			NlerpTime = true;
 		}
 		// At 2.5 short of the target the bullet freezes and the orbit camera starts. The style

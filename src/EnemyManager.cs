@@ -68,6 +68,9 @@ public class EnemyManager : MonoBehaviour {
 	}
 	
 	public void GotHit(RaycastHit hit, Collider bullet){
+		// A fallen enemy takes no more hits: it is not roused, hurt or killed again.
+		if(dead)
+			return;
 		target = hit;
 		// A non-head hit on an enemy not yet attacking sends it running; head hits do not.
 		if(marine.enabled == false && hit.collider.tag != "Head")
@@ -151,6 +154,9 @@ public class EnemyManager : MonoBehaviour {
 	
 	void Attack()
 	{
+		// An enemy killed (or frozen for the slow-motion bullet) while the attack waited stays down.
+		if(health <= 0)
+			return;
 		marine.enabled = true;
 		GetComponentInChildren<PatrolBehavior>().enabled = false;
 	}

@@ -43,6 +43,9 @@ public class GameManager : MonoBehaviour
 	{
 		string adUnitId = "YOUR_AD_UNIT_ID";
 		
+		// The one loaded before is released first.
+		if (this.interstitial != null)
+			this.interstitial.Destroy();
 		// Initialize an InterstitialAd.
 		this.interstitial = new GoogleMobileAds.Api.InterstitialAd(adUnitId);
 		// Load an interstitial ad

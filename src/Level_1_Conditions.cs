@@ -148,7 +148,7 @@ public class Level_1_Conditions : MonoBehaviour {
 		for (int i = 0; i < alarmTriggeringEnemies.Length; i ++) {
 			// An alarm enemy counts once its MarineTroopHitDownToRun component is enabled;
 			// destroyed ones are skipped.
-			if (alarmTriggeringEnemies[i] && alarmTriggeringEnemies[i].enabled) {
+			if (alarmTriggeringEnemies[i] && alarmTriggeringEnemies[i].enabled && !alarmTriggered) {
 				AlarmTriggered();
 			}
 		}

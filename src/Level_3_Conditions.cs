@@ -122,7 +122,8 @@ public class Level_3_Conditions : MonoBehaviour {
 	
 	void GameOverWithDelay () {
 		gameOver = true;
-		// Sets gameOver at once to block further checks; FinalCheck then picks win or loss.
+		// Sets gameOver at once to block further checks; FinalCheck then shows the loss, and a win is
+		// left to its celebration, which reports the clear.
 		Invoke ("FinalCheck", 6);
 	}
 	
@@ -131,7 +132,7 @@ public class Level_3_Conditions : MonoBehaviour {
 			GameOverDisplay();	
 		}
 		else {
-			gameObject.GetComponent<GameManager>().LevelClear();
+			LevelClear();
 		}
 	}
 	

@@ -190,7 +190,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour {
 		case Enemies.terrorist:
 			// Arriving within 1 unit ends the walk. nextPointReached stays true until
 			// changePosition clears it.
-			if(Vector3.Distance (transform.position, terroristPoints[randomPoint].position) <= 1f)
+			if(terroristPoints.Length == 0 || Vector3.Distance (transform.position, terroristPoints[randomPoint].position) <= 1f)
 			{
 				nextPointReached = true;
 			}
@@ -207,7 +207,8 @@ public class MarineTroopHitDownToRun : MonoBehaviour {
 						rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 						// Time in cover varies from 2 to 4 s so enemies do not all leave cover
 						// together.
-						Invoke("takeCoverFalse",Random.Range(2f,4f));
+						if(!IsInvoking("takeCoverFalse"))
+							Invoke("takeCoverFalse",Random.Range(2f,4f));
 					}
 					else{
 						localSpeed = 0f;

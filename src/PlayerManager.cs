@@ -82,8 +82,8 @@ public class PlayerManager : MonoBehaviour {
 			audio.PlayOneShot(bulletHitFX);
 			
 		}	
-		// Health is not checked here. The clip starts on any hit while the source is idle.
-		if(lowHealthFX && !audio.isPlaying){
+		// The clip starts on a hit at critical health (30 or below, as the bar shows) while the source is idle.
+		if(lowHealthFX && !audio.isPlaying && playerHealth <= 30){
 			audio.clip = lowHealthFX;
 	    	audio.Play();
 		}

@@ -14,11 +14,25 @@ public class CombatTests
 		return GameObject.Find(name).GetComponentInChildren<MarineTroopHitDownToRun>();
 	}
 
+	// Hands the enemy a hit on its part by a round of the bullet's tag, as the gun does.
+	static void Hit(string name, string part, string bullet)
+	{
+		Vector3 eye = Play.Player.transform.position;
+		GameObject target = GameObject.Find(name).transform.FindChild("Terrorist").FindChild(part).gameObject;
+		RaycastHit hit;
+		Assert.True(Physics.Raycast(eye, target.GetComponent<BoxCollider>().transform.position - eye, out hit));
+		GameObject round = new GameObject("round") { tag = bullet };
+		Enemy(name).GotHit(hit, round.AddComponent<BoxCollider>());
+	}
+
 	[Fact]
 	public void HitsTakeHealthAndAKillPlaysDeathCountsAndRemovesTheEnemy()
 	{
 		Play.OpenLevel(1);
 		Engine.Key(KeyCode.Q);
+		// Enemy 1's hit sends Enemy 2 to attack in 2.5 s; killed before, it never does.
+		Play.Shoot("Enemy 1/Body");
+		Engine.Run(0.3f);
 		Play.Shoot("Enemy 2/Body");
 		Assert.Equal(70, Enemy("Enemy 2").health);
 		Engine.Run(0.3f);
@@ -33,7 +47,10 @@ public class CombatTests
 		Play.Shoot("Enemy 2/Head");
 		Assert.Equal(1, PlayerPrefs.GetInt("HeadShots"));
 		Assert.Equal(1, PlayerPrefs.GetInt("TotalKills"));
+		Hit("Enemy 2", "Body", "Player_Bullet_Semi");
+		Assert.Equal(1, PlayerPrefs.GetInt("TotalKills"));
 		Engine.Run(4.4f);
+		Assert.False(Marine("Enemy 2").enabled);
 		Assert.NotNull(GameObject.Find("Enemy 2"));
 		Engine.Run(0.3f);
 		Assert.Null(GameObject.Find("Enemy 2"));
@@ -48,12 +65,7 @@ public class CombatTests
 	public void DamageFollowsThePartAndTheBullet(string part, string bullet, int health)
 	{
 		Play.OpenLevel(1);
-		Vector3 eye = Play.Player.transform.position;
-		GameObject target = GameObject.Find("Enemy 1").transform.FindChild("Terrorist").FindChild(part).gameObject;
-		RaycastHit hit;
-		Assert.True(Physics.Raycast(eye, target.GetComponent<BoxCollider>().transform.position - eye, out hit));
-		GameObject round = new GameObject("round") { tag = bullet };
-		Enemy("Enemy 1").GotHit(hit, round.AddComponent<BoxCollider>());
+		Hit("Enemy 1", part, bullet);
 		Assert.Equal(health, Enemy("Enemy 1").health);
 		Assert.Equal(health == 0, Enemy("Enemy 1").dead);
 	}
@@ -252,6 +264,32 @@ public class CombatTests
 		Assert.InRange(Play.Count(events, "sound: Firework on Fireworks(Clone)"), 3, 5);
 		Engine.Run(50);
 		Assert.Null(Play.Shown("texture", "GameOver"));
+		Assert.NotNull(Play.Shown("texture", "LevelClearDialogue"));
+	}
+
+	[Fact]
+	public void Level3ClearWhenTheLastRoundKillsAfterTheGunsAreEmptyWaitsForTheCelebration()
+	{
+		Play.OpenLevel(3);
+		GameObject.FindGameObjectWithTag("M24_Semi").GetComponent<Gun>().ammo = 4;
+		GameObject.FindGameObjectWithTag("M24_Gun").GetComponent<Gun>().ammo = 1;
+		Engine.Key(KeyCode.Q);
+		for (int n = 1; n <= 4; n++)
+		{
+			Play.Shoot("Enemy " + n + "/Head");
+			Engine.Run(0.3f);
+		}
+		Engine.Key(KeyCode.Q);
+		Play.Shoot("Enemy 5/Head");
+		for (int frame = 0; frame < 600 && !Enemy("Enemy 5").dead; frame++)
+			Engine.Frame();
+		float won = Time.time;
+		for (int frame = 0; frame < 600 && GameObject.Find("ActionCam Bullet(Clone)"); frame++)
+			Engine.Frame();
+		// The clear comes when the 15 s of sparks and fireworks end, not when the empty guns' 6 s do.
+		Engine.Run(won + 14.9f - Time.time);
+		Assert.Null(Play.Shown("texture", "LevelClearDialogue"));
+		Engine.Run(0.2f);
 		Assert.NotNull(Play.Shown("texture", "LevelClearDialogue"));
 	}
 

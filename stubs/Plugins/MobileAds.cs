@@ -1,6 +1,6 @@
 // Stand-in for the ad plug-in (its ad service cannot be had here): an ad loads at once, Show
 // prints that the banner or interstitial is shown, and an interstitial is loaded from its load
-// until it is shown.
+// until it is shown or destroyed.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -62,6 +62,11 @@ namespace GoogleMobileAds.Api
 		{
 			loaded = false;
 			Engine.Report("ad: interstitial shown");
+		}
+
+		public void Destroy()
+		{
+			loaded = false;
 		}
 	}
 }

@@ -174,6 +174,11 @@ namespace UnityEngine
 		{
 			Engine.Schedule(this, methodName, time, repeatRate);
 		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return Engine.Scheduled(this, methodName);
+		}
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
