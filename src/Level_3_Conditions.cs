@@ -161,11 +161,10 @@ public class Level_3_Conditions : MonoBehaviour {
 	/// one-time waking of every other live enemy.
 	/// </summary>
 	void CheckEnemy () {
-		// This local hides the check field, so the field is reached through this.check.
-		int check = 0;
+		int liveEnemies = 0;
 		for (int i = 0; i < enemy.Length; i++) {
 			if (enemy[i]) {
-				if (enemy[i].GetComponentInChildren<MarineTroopHitDownToRun>().enabled == true && this.check == true) {
+				if (enemy[i].GetComponentInChildren<MarineTroopHitDownToRun>().enabled == true && check == true) {
 					int k = 0;
 					for (int j = 0; j < enemy.Length; j++) {
 						if (i != j) {
@@ -181,17 +180,17 @@ public class Level_3_Conditions : MonoBehaviour {
 							}
 						}
 					}
-					this.check = false;
+					check = false;
 				}
 				if (enemy[i].GetComponent<EnemyManager>().dead == false) {
-					check++;
+					liveEnemies++;
 				}
 			}
 		}
 
 		// No live enemies: the round is won, and the later update calls to CheckEnemy stop through
 		// enemiesElim.
-		if (check == 0) {
+		if (liveEnemies == 0) {
 			enemiesElim = true;
 			gameOver = true;
 			levelClear = true;
