@@ -57,13 +57,13 @@ public class ActionCamBullet : MonoBehaviour {
 	void NegativeTimeLerp(float distanceToTarget){
 		lerpCurrentPos = transform.position;
 		float realTimeScale;
-		float objPos = Vector3.Distance(lerpPrevPos, lerpCurrentPos); 
+		float stepLength = Vector3.Distance(lerpPrevPos, lerpCurrentPos); 
 		// A step longer than the distance left counts as zero, which keeps realTimeScale at or
 		// below 1.
-		if(objPos >= distanceToTarget){
-			objPos = 0;
+		if(stepLength >= distanceToTarget){
+			stepLength = 0;
 		}
-		realTimeScale = (distanceToTarget-objPos)/distanceToTarget;
+		realTimeScale = (distanceToTarget-stepLength)/distanceToTarget;
 		// The scale is blended toward 0.33 by the share of distance left. Example: scale 1.33,
 		// remaining 10, moved 2 gives 1.0×0.8+0.33 = 1.13.
 		Time.timeScale = (Time.timeScale - 0.33f)*realTimeScale + 0.33f;
