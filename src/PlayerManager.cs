@@ -54,7 +54,7 @@ public class PlayerManager : MonoBehaviour {
 		
 		// The bar closes about 10% of the gap per frame. For example, 1.0 toward 0.95 becomes
 		// 0.995 after one frame.
-		healthTexWidth = Mathf.Lerp(healthTexWidth,(float)playerHealth/100f,0.099999994f);
+		healthTexWidth = Mathf.Lerp(healthTexWidth,playerHealth/100f,0.099999994f);
 		if(hurt)
 			HurtTexAlphaAdjust();
 		ammo = GetComponent<GunHanddle>().CurrentGun.ammo;
